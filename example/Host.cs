@@ -50,7 +50,7 @@ public static class Host {
 		foreach (string item in Engine.gui) s.AppendLine(item);
 		foreach (GameObject o in Engine.objects.Where(o => o.renderer != null && o.renderer.enabled)) {
 			Vector3 p = Camera.main.WorldToScreenPoint(o.transform.position);
-			s.AppendLine(string.Format(CultureInfo.InvariantCulture, "{0} {1:0},{2:0} z{3:0.#} {4}", o.name, p.x, UnityEngine.Screen.height - p.y, o.transform.position.z + 0f, o.renderer.material.mainTexture.name));
+			s.AppendLine(string.Format(CultureInfo.InvariantCulture, "{0} {1:0},{2:0} z{3:0.#;-0.#;0} {4}", o.name, p.x, UnityEngine.Screen.height - p.y, o.transform.position.z, o.renderer.material.mainTexture.name));
 		}
 		if (Engine.sounds.Count > 0) s.AppendLine("sounds: " + string.Join(" ", Engine.sounds));
 		Engine.sounds.Clear();
@@ -94,11 +94,10 @@ public static class Host {
 		return r;
 	}
 
-	static Collider Box (GameObject o, float width, float height, bool trigger) {
+	static void Box (GameObject o, float width, float height, bool trigger) {
 		Collider c = o.AddComponent<Collider>();
 		c.size = new Vector3(width, height, 1);
 		c.isTrigger = trigger;
-		return c;
 	}
 
 	static void BuildLevel () {
@@ -122,7 +121,7 @@ public static class Host {
 		player.goPower = Make("Wind", 0, -.8f, 0, ninja);
 		Show(player.goPower, "windRight").enabled = false;
 		player.moveSpeed = 10;
-		player.jumpSpeed = 10;
+		player.jumpSpeed = 11;
 		player.gravity = 20;
 		player.audioJump = Clip("jump");
 		player.audioDead = Clip("dead");
@@ -141,7 +140,8 @@ public static class Host {
 		Show(thrown.mesh, "star");
 		player.throwingStar = Engine.Prefab(star);
 
-		// Two units apart, within the bounce's reach of 2.5; the fourth drifts, the third breaks.
+		// Two units apart, within the bounce's reach of 3; landable once the feet are above the
+		// rays' reach. The third breaks, the fourth drifts.
 		float[] xs = { 0, 0, 0, 0, -1.5f, 1.5f, 0, -1.5f, 1.5f };
 		for (int i = 0; i < xs.Length; i++) {
 			GameObject o = Make("Platform " + i, xs[i], i * 2 - 1, 1);
@@ -149,14 +149,14 @@ public static class Host {
 			Show(o, "platform");
 			Box(o, 2, .2f, false);
 			Platform platform = o.AddComponent<Platform>();
-			platform.triggerPos = Make("Trigger " + i, 0, .6f, 0, o).transform;
+			platform.triggerPos = Make("Trigger " + i, 0, 1.2f, 0, o).transform;
 			platform.destroy = i == 2;
 			platform.move = i == 3;
 			platform.speed = 5;
 			platform.screenX = 100;
 		}
 
-		GameObject enemy = Make("Enemy", 2, 4, 0);
+		GameObject enemy = Make("Enemy", 2, 5, 0);
 		enemy.tag = "Enemy";
 		Box(enemy, .8f, 1, true);
 		enemy.AddComponent<AudioSource>();
