@@ -43,6 +43,7 @@ namespace UnityEngine {
 			Triggers();
 			gui.Clear(); GUI.used = false;
 			foreach (MonoBehaviour b in Behaviours()) Send(b, "OnGUI");
+			// Destroyed objects leave the scene at the end of the frame, with their children.
 			foreach (GameObject o in destroyed) Prefab(o);
 			destroyed.Clear();
 			Input.touchCount = 0;
