@@ -31,7 +31,8 @@ public static class Host {
 	// One command: tap X Y (pixels from the top left), tilt V, key A|D|none, wait S, screen.
 	public static string Do (string command) {
 		string[] w = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		float v = w.Length > 1 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : 0;
+		float v;
+		float.TryParse(w.Length > 1 ? w[1] : "", NumberStyles.Float, CultureInfo.InvariantCulture, out v);
 		switch (w.Length == 0 ? "" : w[0]) {
 			case "tap": Input.Tap(v, UnityEngine.Screen.height - float.Parse(w[2], CultureInfo.InvariantCulture)); Engine.Frame(); break;
 			case "tilt": Input.acceleration = new Vector3(0, v, 0); break;

@@ -58,12 +58,13 @@ namespace UnityEngine {
 			try { m.Invoke(c, args); } catch (TargetInvocationException e) { Debug.Log(e.InnerException); }
 		}
 
-		internal static IEnumerable<Collider> Colliders () { return objects.Select(o => o.GetComponent<Collider>()).Where(c => c != null && c.enabled).ToList(); }
+		internal static List<Collider> Colliders () { return objects.Select(o => o.GetComponent<Collider>()).Where(c => c != null && c.enabled).ToList(); }
 
 		// OnTriggerEnter to both sides of each pair that overlaps now and did not the frame before.
 		static void Triggers () {
 			var now = new HashSet<(Collider, Collider)>();
-			foreach (Collider a in Colliders()) foreach (Collider b in Colliders()) {
+			List<Collider> all = Colliders();
+			foreach (Collider a in all) foreach (Collider b in all) {
 				Vector3 d = a.transform.position - b.transform.position, s = (a.size + b.size) * .5f;
 				if (a != b && (a.isTrigger || b.isTrigger) && Math.Abs(d.x) < s.x && Math.Abs(d.y) < s.y && Math.Abs(d.z) < s.z) now.Add((a, b));
 			}
