@@ -35,7 +35,7 @@ public class Platform : MonoBehaviour {
                 transform.position = new Vector3(transform.position.x, transform.position.y, 0);
             }
         }
-        else
+        else if (player!=null)
         {
             if (player.position.y < triggerPos.position.y-1)
             {

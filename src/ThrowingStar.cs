@@ -11,6 +11,7 @@ public class ThrowingStar : MonoBehaviour {
     Vector3 screen;
     Vector3 lookTarget;
     GameObject music;
+    bool hit;
 	// Use this for initialization
 	void Start () {
         try
@@ -61,12 +62,13 @@ public class ThrowingStar : MonoBehaviour {
 
 
     /// <summary>
-    /// Only the first enemy touched is hit because the star destroys itself right after.
+    /// Only the first enemy touched is hit; the star then destroys itself.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
-        if (other.tag == "Enemy")
+        if (other.tag == "Enemy" && !hit)
         {
+            hit = true;
             other.GetComponent<Enemy>().Hit();
             Destroy(gameObject);
         }
