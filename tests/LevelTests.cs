@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6-15: the level, driven through the example's commands.
+// The level, driven through the example's commands.
 public class LevelTests {
 	const string Play = "wait 1\ntap 240 205\nwait 0.1";
 	const string Begin = Play + "\ntap 240 400";

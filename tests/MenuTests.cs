@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Jobs 1-5: boot, main menu and its windows, driven through the example's commands.
+// Boot, main menu and its windows, driven through the example's commands.
 public class MenuTests {
 	// Runs the commands, one a line, and returns what they print.
 	public static string Do (string commands) { return string.Concat(commands.Split('\n').Select(Host.Do)); }
