@@ -1,13 +1,13 @@
 using UnityEngine;
 using System;
 
+/// <summary>
+/// Player ninja: tilt or A/D steering, automatic bounces off platforms, star throwing, a timed
+/// wind power and the death and high-score flow.
+/// </summary>
 public partial class Player : MonoBehaviour
 {
     Vector3 dir = Vector3.zero;
-    /// <summary>
-    /// Player ninja: tilt or A/D steering, automatic bounces off platforms, star throwing, a timed
-    /// wind power and the death and high-score flow.
-    /// </summary>
     GameObject music;
     Vector3 screen;
     public GUISkin skin;
