@@ -350,10 +350,9 @@ public partial class Player : MonoBehaviour
         }
         else
         {
-            int touch=Input.touchCount;
             if (tmpThrowingTime >= 0.5f)
             {
-                if (touch!=0)
+                if (Input.touchCount!=0)
                 {
                    
                     tmpThrowingTime = 0;
